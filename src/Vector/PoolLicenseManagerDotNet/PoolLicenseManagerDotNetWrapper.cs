@@ -11,6 +11,36 @@ namespace Vector.PoolLicenseManagerDotNet
     int mNumberOfAltLics;
     int mNumberOfAltVers;
 
+    /// <summary>
+    /// The 88 bytes requested here match the Size=88 declared for SoftwareLicense, so the native
+    /// license is built in place in this buffer.
+    /// </summary>
+    unsafe public SoftwareLicenseWrapper()
+    {
+      SoftwareLicense* pTempLicense = (SoftwareLicense*)NativeMethods.operator_new(88ul);
+      bool bAlreadyFreed = false;
+      SoftwareLicense* pTempStored;
+      try
+      {
+        if (pTempLicense != null)
+        {
+          pTempStored = NativeMethods.SoftwareLicense__construct(pTempLicense);
+          bAlreadyFreed = true;
+        }
+        else
+        {
+          pTempStored = (SoftwareLicense*)0;
+          bAlreadyFreed = true;
+        }
+      }
+      finally
+      {
+        if (!bAlreadyFreed)
+          NativeMethods.operator_delete(pTempLicense);
+      }
+      this.mpSoftwareLicense = pTempStored;
+    }
+
     public unsafe SoftwareLicense* GetNativeObject() {
       return mpSoftwareLicense;
     }
@@ -86,6 +116,16 @@ namespace Vector.PoolLicenseManagerDotNet
     unsafe public bool IsLicenseAvailable()
     {
       return NativeMethods.SoftwareLicense__isLicenseAvailable(mpSoftwareLicense);
+    }
+
+    private unsafe void DeleteLicense()
+    {
+      SoftwareLicense* tempLicense = this.mpSoftwareLicense;
+      if (tempLicense != null)
+      {
+        NativeMethods.SoftwareLicense__destruct(tempLicense);
+        NativeMethods.operator_delete(tempLicense);
+      }
     }
 
     protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -191,17 +231,9 @@ namespace Vector.PoolLicenseManagerDotNet
     [SpecialName]
     unsafe public SoftwareLicenseListWrapper op_Assign(SoftwareLicenseListWrapper otherList)
     {
-      // The old list is destroyed before the copy is made. So assigning a wrapper to itself would
-      // copy from a list that was just freed.
-      SoftwareLicenseList* pOldList = this.mpLicenseList;
-      if (pOldList != null)
-      {
-        NativeMethods.SoftwareLicenseList__destruct(pOldList);
-        NativeMethods.operator_delete(pOldList);
-      }
-
-      // Same pattern as the constructors: the buffer is deleted only if construction throws. If it
-      // throws, mpLicenseList still holds the pointer that was already freed above.
+      // Same pattern as the constructors: the buffer is deleted only if construction throws. The
+      // copy is made before the old list is freed, so assigning a wrapper to itself copies from a
+      // live list, and a copy that throws leaves the old list in place.
       SoftwareLicenseList* pTempLicenseList = (SoftwareLicenseList*)NativeMethods.operator_new(16ul);
       bool bAlreadyFreed2 = false;
       SoftwareLicenseList* pTempStored2;
@@ -223,6 +255,13 @@ namespace Vector.PoolLicenseManagerDotNet
       {
         if (!bAlreadyFreed2)
           NativeMethods.operator_delete(pTempLicenseList);
+      }
+
+      SoftwareLicenseList* pOldList = this.mpLicenseList;
+      if (pOldList != null)
+      {
+        NativeMethods.SoftwareLicenseList__destruct(pOldList);
+        NativeMethods.operator_delete(pOldList);
       }
       this.mpLicenseList = pTempStored2;
 
