@@ -18,24 +18,24 @@ namespace Vector.PoolLicenseManagerDotNet
     unsafe public SoftwareLicenseWrapper()
     {
       SoftwareLicense* pTempLicense = (SoftwareLicense*)NativeMethods.operator_new(88ul);
-      bool bAlreadyFreed = false;
+      bool bConstructed = false;
       SoftwareLicense* pTempStored;
       try
       {
         if (pTempLicense != null)
         {
           pTempStored = NativeMethods.SoftwareLicense__construct(pTempLicense);
-          bAlreadyFreed = true;
+          bConstructed = true;
         }
         else
         {
           pTempStored = (SoftwareLicense*)0;
-          bAlreadyFreed = true;
+          bConstructed = true;
         }
       }
       finally
       {
-        if (!bAlreadyFreed)
+        if (!bConstructed)
           NativeMethods.operator_delete(pTempLicense);
       }
       this.mpSoftwareLicense = pTempStored;
@@ -158,7 +158,7 @@ namespace Vector.PoolLicenseManagerDotNet
       // The 16 bytes requested here match the Size=16 declared for SoftwareLicenseList, so the
       // native list is built in place in this buffer.
       SoftwareLicenseList* pTempLicenseList = (SoftwareLicenseList*)NativeMethods.operator_new(16ul);
-      bool bAlreadyFreed3 = false;
+      bool bConstructed = false;
       SoftwareLicenseList* pTempStored3;
       try
       {
@@ -166,12 +166,12 @@ namespace Vector.PoolLicenseManagerDotNet
         {
           SoftwareLicenseList* pOtherListUnmanaged = otherList.mpLicenseList;
           pTempStored3 = NativeMethods.SoftwareLicenseList__construct(pTempLicenseList, pOtherListUnmanaged);
-          bAlreadyFreed3 = true;
+          bConstructed = true;
         }
         else
         {
           pTempStored3 = (SoftwareLicenseList*)0;
-          bAlreadyFreed3 = true;
+          bConstructed = true;
         }
       }
       finally
@@ -179,7 +179,7 @@ namespace Vector.PoolLicenseManagerDotNet
         // The flag is set on both branches, so the buffer is freed here only when the native
         // construct call throws before the flag is set. A null allocation leaves the wrapper
         // holding a null list.
-        if (!bAlreadyFreed3)
+        if (!bConstructed)
           NativeMethods.operator_delete(pTempLicenseList);
       }
       this.mpLicenseList = pTempStored3;
@@ -189,24 +189,24 @@ namespace Vector.PoolLicenseManagerDotNet
     unsafe public SoftwareLicenseListWrapper()
     {
       SoftwareLicenseList* pTempLicenseList = (SoftwareLicenseList*)NativeMethods.operator_new(16ul);
-      bool bAlreadyFreed2 = false;
+      bool bConstructed = false;
       SoftwareLicenseList* pTempStored2;
       try
       {
         if (pTempLicenseList != null)
         {
           pTempStored2 = NativeMethods.SoftwareLicenseList__construct(pTempLicenseList);
-          bAlreadyFreed2 = true;
+          bConstructed = true;
         }
         else
         {
           pTempStored2 = (SoftwareLicenseList*)0;
-          bAlreadyFreed2 = true;
+          bConstructed = true;
         }
       }
       finally
       {
-        if (!bAlreadyFreed2)
+        if (!bConstructed)
           NativeMethods.operator_delete(pTempLicenseList);
       }
       this.mpLicenseList = pTempStored2;
@@ -235,7 +235,7 @@ namespace Vector.PoolLicenseManagerDotNet
       // copy is made before the old list is freed, so assigning a wrapper to itself copies from a
       // live list, and a copy that throws leaves the old list in place.
       SoftwareLicenseList* pTempLicenseList = (SoftwareLicenseList*)NativeMethods.operator_new(16ul);
-      bool bAlreadyFreed2 = false;
+      bool bConstructed = false;
       SoftwareLicenseList* pTempStored2;
       try
       {
@@ -243,17 +243,17 @@ namespace Vector.PoolLicenseManagerDotNet
         {
           SoftwareLicenseList* pOtherListUnmanaged = otherList.mpLicenseList;
           pTempStored2 = NativeMethods.SoftwareLicenseList__construct(pTempLicenseList, pOtherListUnmanaged);
-          bAlreadyFreed2 = true;
+          bConstructed = true;
         }
         else
         {
           pTempStored2 = (SoftwareLicenseList*)0;
-          bAlreadyFreed2 = true;
+          bConstructed = true;
         }
       }
       finally
       {
-        if (!bAlreadyFreed2)
+        if (!bConstructed)
           NativeMethods.operator_delete(pTempLicenseList);
       }
 
