@@ -29,7 +29,7 @@ namespace Vector.PoolLicenseManagerDotNet
         }
         else
         {
-          pTempStored = (SoftwareLicense*)0;
+          pTempStored = null;
           bConstructed = true;
         }
       }
@@ -164,13 +164,12 @@ namespace Vector.PoolLicenseManagerDotNet
       {
         if (pTempLicenseList != null)
         {
-          SoftwareLicenseList* pOtherListUnmanaged = otherList.mpLicenseList;
-          pTempStored3 = NativeMethods.SoftwareLicenseList__construct(pTempLicenseList, pOtherListUnmanaged);
+          pTempStored3 = NativeMethods.SoftwareLicenseList__construct(pTempLicenseList, otherList.mpLicenseList);
           bConstructed = true;
         }
         else
         {
-          pTempStored3 = (SoftwareLicenseList*)0;
+          pTempStored3 = null;
           bConstructed = true;
         }
       }
@@ -200,7 +199,7 @@ namespace Vector.PoolLicenseManagerDotNet
         }
         else
         {
-          pTempStored2 = (SoftwareLicenseList*)0;
+          pTempStored2 = null;
           bConstructed = true;
         }
       }
@@ -241,13 +240,12 @@ namespace Vector.PoolLicenseManagerDotNet
       {
         if (pTempLicenseList != null)
         {
-          SoftwareLicenseList* pOtherListUnmanaged = otherList.mpLicenseList;
-          pTempStored2 = NativeMethods.SoftwareLicenseList__construct(pTempLicenseList, pOtherListUnmanaged);
+          pTempStored2 = NativeMethods.SoftwareLicenseList__construct(pTempLicenseList, otherList.mpLicenseList);
           bConstructed = true;
         }
         else
         {
-          pTempStored2 = (SoftwareLicenseList*)0;
+          pTempStored2 = null;
           bConstructed = true;
         }
       }
